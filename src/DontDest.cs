@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
+
+public class DontDest : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () 
+	{
+	// Persists across scene loads, so the back key works in every scene.
+	DontDestroyOnLoad (gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// GetKey is true on every frame the key is held.
+		if (Input.GetKey (KeyCode.Escape)) {
+			if (SceneManager.GetActiveScene ().buildIndex == 0) {
+				Application.Quit ();
+			}
+			if (SceneManager.GetActiveScene ().buildIndex == 1) {
+				SceneManager.LoadScene (0);
+			
+			}
+			if (SceneManager.GetActiveScene ().buildIndex > 1) {
+				SceneManager.LoadScene (1);
+
+			
+			}
+		
+		}
+	}
+}
