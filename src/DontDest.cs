@@ -13,8 +13,8 @@ public class DontDest : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only in the frame the key goes down, so one press is one step back.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (SceneManager.GetActiveScene ().buildIndex == 0) {
 				Application.Quit ();
 			}

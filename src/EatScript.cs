@@ -35,6 +35,7 @@ public class EatScript : MonoBehaviour
 
         // Stays true once set, so every later press inside the area places a topping.
         top1 = true;
+        GameManager.Instance.TopingActive = true;
         Debug.Log("Started Bool");
         GameObject.Find("Click1").GetComponent<AudioSource>().Play();
 

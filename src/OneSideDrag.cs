@@ -78,7 +78,7 @@ public class OneSideDrag : MonoBehaviour
             else
             {
                 Debug.Log("Complete");
-                Destroy(gameObject.GetComponent<Drag>());
+                Destroy(gameObject.GetComponent<Drag2d>());
                 Destroy(gameObject);
                 MessageGameObject.SendMessage(SendMethodName);
             }

@@ -78,7 +78,7 @@ public class OneSideDragX : MonoBehaviour
                 // Destroy takes effect at the end of the frame, so the message still reaches the
                 // handler.
                 Debug.Log("Complete");
-                Destroy(gameObject.GetComponent<Drag>());
+                Destroy(gameObject.GetComponent<Drag2d>());
                 Destroy(gameObject);
                 MessageGameObject.SendMessage(SendMethodName);
             }

@@ -114,8 +114,8 @@ public class TouchMousePosition : MonoBehaviour
 
     public void OnMouseUp()
     {
-        ResetLine();
         UpdateLine();
+        ResetLine();
         initLine = false;
         // Returns the pen to the resting spot stored in GameManager. The Vector2 becomes z 0.
         gameObject.transform.localPosition = GameManager.Instance.old_pos;
@@ -172,6 +172,7 @@ public class TouchMousePosition : MonoBehaviour
     void ResetLine()
     {
         linePoints.Clear();
+        lineCount = 0;
         isDrawLine = false;
     }
 
