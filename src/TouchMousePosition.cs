@@ -153,7 +153,9 @@ public class TouchMousePosition : MonoBehaviour
 
     void UpdateLine()
     {
-        if(lineRenderer)
+        // Only while a stroke is drawn: on release both OnMouseUp and OnMouseUpFortouch flush, and
+        // the second one must not empty the stroke the first has kept.
+        if(lineRenderer && isDrawLine)
         {
             lineRenderer.startWidth = startWidth;
             lineRenderer.endWidth = endWidth;
