@@ -50,7 +50,6 @@ namespace UnityEngine
         }
 
         internal GameObject Root => transform.root.gameObject;
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => active = value;
 
@@ -154,7 +153,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
         public static Camera main => Engine.All().OfType<Camera>().FirstOrDefault();
 
@@ -171,9 +169,7 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => default;
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
@@ -220,7 +216,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.dt;
-        public static float time => Engine.time;
     }
 
     public static class Debug
@@ -255,7 +250,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.down;
         public static bool GetMouseButtonUp(int button) => button == 0 && Engine.up;
         public static bool GetMouseButton(int button) => button == 0 && Engine.held;
-        public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Engine.keysDown.Contains(key);
     }
 

@@ -343,7 +343,7 @@ public class PieceTests : Stage
         Assert.Same(lp.FaceImage[0], lp.face.GetComponent<SpriteRenderer>().sprite);
         Assert.True(lp.myTextImages[0].enabled);
         Engine.Run(1.35f);
-        Assert.True(lp.BlackScreen.activeSelf);
+        Assert.True(lp.BlackScreen.activeInHierarchy);
         Assert.Equal(0.8f, black.color.a, 2);
         Assert.True(lp.myParticles[0].isPlaying);
         Assert.True(Get<AudioSource>("New Game Object").isPlaying);
@@ -353,9 +353,9 @@ public class PieceTests : Stage
         Engine.Run(8.1f);
         Assert.False(lp.myParticles[0].isPlaying);
         Engine.Run(1);
-        Assert.False(lp.BlackScreen.activeSelf);
-        Assert.True(lp.myTextImages[1].enabled && lp.face.activeSelf);
+        Assert.False(lp.BlackScreen.activeInHierarchy);
+        Assert.True(lp.myTextImages[1].enabled && lp.face.activeInHierarchy);
         Engine.Run(2);
-        Assert.False(lp.myTextImages[1].enabled || lp.face.activeSelf);
+        Assert.False(lp.myTextImages[1].enabled || lp.face.activeInHierarchy);
     }
 }

@@ -76,8 +76,8 @@ public class ScreenTests : Stage
         Assert.False(big.enabled);
         Assert.False(machine.enabled);
         Assert.Equal(12, X("MMechine"), 2);
-        Assert.False(s.items[0].activeSelf);
-        Assert.True(s.items[1].activeSelf);
+        Assert.False(s.items[0].activeInHierarchy);
+        Assert.True(s.items[1].activeInHierarchy);
         Assert.Equal(0, X("Razer"), 2);
         Assert.Equal(SpriteMaskInteraction.VisibleOutsideMask, small.maskInteraction);
         Assert.Equal(7, small.sortingOrder);
@@ -102,8 +102,8 @@ public class ScreenTests : Stage
         Engine.Frame();
         s.gameObject.SendMessage("ChangeofOBject");
         Engine.Run(2.1f);
-        Assert.False(s.Mechine.activeSelf);
-        Assert.True(s.Razer.activeSelf);
+        Assert.False(s.Mechine.activeInHierarchy);
+        Assert.True(s.Razer.activeInHierarchy);
         Assert.Equal(0, X("Razer"), 2);
         s.gameObject.SendMessage("BackRazer");
         Engine.Run(2.1f);
@@ -199,7 +199,7 @@ public class ScreenTests : Stage
             Assert.False(r);
             Assert.Equal(i == 6, lp.face.GetComponent<SpriteRenderer>().sprite != null);
         }
-        Assert.False(hints[0].activeSelf);
+        Assert.False(hints[0].activeInHierarchy);
         Engine.Run(1.1f);
         Ended(lp);
     }
@@ -220,7 +220,7 @@ public class ScreenTests : Stage
         Assert.True(toy.enabled);
         Assert.Same(s.toyImage[1], toy.sprite);
         Assert.False(s.toy.GetComponent<Rigidbody>().isKinematic);
-        Assert.False(s.Bar.activeSelf);
+        Assert.False(s.Bar.activeInHierarchy);
         Engine.Run(4.9f);
         Near(9, 9, GameObject.Find("BackBtn").transform.localPosition);
         Engine.Run(1.2f);
