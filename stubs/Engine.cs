@@ -65,8 +65,7 @@ namespace UnityEngine
             foreach (var c in All()) if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
             foreach (var b in All().OfType<Behaviour>()) if (b.enabled && !b.started) { b.started = true; Send(b, "Start"); }
             Triggers();
-            if (down) pressed = Pick(Camera.main.ScreenToWorldPoint(mouse), false)?.gameObject;
-            if (down) Send(pressed, "OnMouseDown");
+            if (down) Send(pressed = Pick(Camera.main.ScreenToWorldPoint(mouse), false)?.gameObject, "OnMouseDown");
             else if (held) Send(pressed, "OnMouseDrag");
             if (up) { Send(pressed, "OnMouseUp"); pressed = null; }
             foreach (var b in All().OfType<Behaviour>()) if (b.enabled && b.started) Send(b, "Update");

@@ -15,8 +15,9 @@ public abstract class Stage
     {
         Engine.Reset();
         GameManager.Instance.TopingActive = false;
-        UnityEngine.Object.DontDestroyOnLoad(Make("Main Camera", 0, 0, typeof(Camera)));
-        GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -10);
+        var camera = Make("Main Camera", 0, 0, typeof(Camera));
+        camera.transform.position = new Vector3(0, 0, -10);
+        UnityEngine.Object.DontDestroyOnLoad(camera);
     }
 
     protected static GameObject Make(string name, float x = 0, float y = 0, params Type[] components)
