@@ -11,11 +11,13 @@ public class SoundManager : MonoBehaviour
 
     static SoundManager instance;
     AudioSource source;
+    AudioSource dragSource;
 
     void Awake()
     {
         instance = this;
         source = GetComponent<AudioSource>();
+        dragSource = gameObject.AddComponent<AudioSource>();
         DontDestroyOnLoad(gameObject);
     }
 
@@ -32,19 +34,20 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called on every drag frame; the clip starts only when it isn't already playing.
+    /// Called on every drag frame; the clip starts only when it isn't already playing. The drag
+    /// sound has a source of its own, so it never cuts an effect and StopSfxNow stops only it.
     /// </summary>
     public static void PlaySfxInDrag(AudioClip clip)
     {
-        if (instance.source.clip != clip || !instance.source.isPlaying)
+        if (instance.dragSource.clip != clip || !instance.dragSource.isPlaying)
         {
-            instance.source.clip = clip;
-            instance.source.Play();
+            instance.dragSource.clip = clip;
+            instance.dragSource.Play();
         }
     }
 
     public static void StopSfxNow()
     {
-        instance.source.Stop();
+        instance.dragSource.Stop();
     }
 }

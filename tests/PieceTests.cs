@@ -122,7 +122,8 @@ public class PieceTests : Stage
         m.nextItem = Make("Next", 10);
         m.itemPos = new Vector2(0, -3);
         m.partic = Make("Stars", 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-        m.isPlay = true;
+        m.isPlay = m.isItemSoundPlay = true;
+        m.soundClip = new AudioClip { name = "Whirr" };
         Down(0, 0);
         Move(1, 1);
         Engine.Run(0.5f);
@@ -139,6 +140,7 @@ public class PieceTests : Stage
         Assert.False(m);
         Assert.True(m.partic.isPlaying);
         Assert.Equal("YeahKids", sound.clip.name);
+        Assert.True(sound.isPlaying);
         Engine.Release();
         Engine.Run(2.1f);
         Near(0, -3, m.nextItem.transform.localPosition);
