@@ -45,7 +45,7 @@ public abstract class Stage
         return b;
     }
 
-    /// <summary>The SoundManager with clips of these names; returns its AudioSource.</summary>
+    /// <summary>The SoundManager with clips of these names; returns its effect AudioSource (the first).</summary>
     protected static AudioSource Sounds(params string[] names)
     {
         var m = Make("Sound", 0, 0, typeof(SoundManager)).GetComponent<SoundManager>();
