@@ -26,8 +26,8 @@ public class ColliderCheckDestroy : MonoBehaviour
             count++;
             Destroy(collision.gameObject);
             Debug.Log("hit wit destroy ");
-            // Every further ball past that point triggers the finish sequence again.
-            if (count > (200 - 5))
+            // The finish sequence runs once, when the 195th ball is destroyed.
+            if (count == (200 - 5) + 1)
             {
                 Debug.Log("hit wit balldone ");
 

@@ -4,10 +4,18 @@ using UnityEngine.Advertisements;
 
 public class DontDest : MonoBehaviour {
 	
+	static DontDest kept;
+
 	// Use this for initialization
 	void Start () 
 	{
-	// Persists across scene loads, so the back key works in every scene.
+	// Persists across scene loads, so the back key works in every scene; the copy that comes with
+	// the first scene when it loads again is removed, so one is kept.
+	if (kept) {
+		Destroy (this);
+		return;
+	}
+	kept = this;
 	DontDestroyOnLoad (gameObject);
 	}
 	

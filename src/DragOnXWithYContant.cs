@@ -73,7 +73,7 @@ public class DragOnXWithYContant : MonoBehaviour
 
                 // The mask trails 6 units left of the pointer at height BoundOnY.
                 MaskObjectMove.transform.position = new Vector3(v3.x - 6, BoundOnY, 0);
-                gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x - 0.001f, gameObject.transform.localScale.x - 0.001f);
+                gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x - 0.001f, gameObject.transform.localScale.y - 0.001f);
 
             }
             else

@@ -26,7 +26,7 @@ public class EatScript1 : MonoBehaviour {
         if (offset.x < 12 && offset.x > -12 && offset.y < 12 && offset.y > -12)
         {
             Debug.Log("Started Eating");
-            // Each press starts a fresh 5 s tween from the current height to -4.72. Release pauses
+            // Each press starts a fresh 5 s tween from the current height to -4.72. Release kills
             // it, so the level drains only while held.
             GameObject.Find("Drinkables").transform.DOMoveY(-4.72f, 5f);
             GameObject.Find("Tail").transform.DORotate(new Vector3(0,0,0), 2, RotateMode.Fast);
@@ -54,8 +54,8 @@ public class EatScript1 : MonoBehaviour {
     }
     void OnMouseUp()
     {
-        GameObject.Find("Drinkables").transform.DOPause();
-        GameObject.Find("Tail").transform.DOPause();
+        GameObject.Find("Drinkables").transform.DOKill();
+        GameObject.Find("Tail").transform.DOKill();
         
         
         Debug.Log("Mouse Up");

@@ -50,7 +50,7 @@ public class LastParticle : MonoBehaviour
         {
             myParticles[i].Stop();
         }
-        BlackScreen.GetComponent<SpriteRenderer>().DOFade(0, 2);
+        BlackScreen.GetComponent<SpriteRenderer>().DOFade(0, 1);
         yield return new WaitForSeconds(1);
         BlackScreen.SetActive(false);
         myTextImages[1].enabled = true;

@@ -35,11 +35,12 @@ public class ODD3Screen6 : MonoBehaviour
         GameObject.Find("TextToKill").GetComponent<SpriteRenderer>().DOFade(0,1).SetDelay(2);
     }
     /// <summary>
-    /// The same louse hit twice increases Count twice, because the button component stays enabled.
+    /// A louse's button is disabled once it is hit, so each louse counts once.
     /// </summary>
     void Antilise(int num)
     {
         GameObject.Find("Lice (" + num + ")").GetComponent<SpriteRenderer>().enabled = false;
+        GameObject.Find("Lice (" + num + ")").GetComponent<cs2dButton>().enabled = false;
         GameObject.Find("Lice (" + num + ")").transform.DOPause();
         GameObject.Find("Lice (" + num + ")").transform.GetChild(0).gameObject.transform.DOScale (1.5f, 0.5f);
         GameObject.Find("LiceHit").GetComponent<AudioSource> ().Play ();

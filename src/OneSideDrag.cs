@@ -43,6 +43,7 @@ public class OneSideDrag : MonoBehaviour
             firstTime = false;
             gameObject.transform.position = new Vector3(startPos.x, startPos.y, 0);
         }
+        LastPosition = gameObject.transform.position.y;
     }
 
     void OnMouseDrag()
@@ -59,9 +60,9 @@ public class OneSideDrag : MonoBehaviour
                 }
             }
             
-            // An upward drag is ignored. The object moves 0.05 down from its last y, so each drag
-            // frame moves it down by a fixed step.
-            if (curvePosition.y > LastPosition)
+            // An upward drag is ignored. While the pointer is below the object, it moves 0.05 down
+            // from its last y, so each drag frame moves it down by a fixed step.
+            if (curvePosition.y < LastPosition)
             {
                 Debug.Log("Incrementing");
                 curpos = LastPosition - 0.05f;

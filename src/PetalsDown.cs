@@ -6,9 +6,13 @@ public class PetalsDown : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		// Subscribes to a static event that is never removed; after the object is destroyed, the
-		// handler still runs on the next swipe.
+		// Subscribes to a static event; OnDestroy removes the handler, so a destroyed or reloaded
+		// screen no longer counts swipes.
 		SwipeDetector.OnSwipe += SwipeDetector_OnSwipe;
+	}
+
+	void OnDestroy () {
+		SwipeDetector.OnSwipe -= SwipeDetector_OnSwipe;
 	}
 
 	int count = 0;

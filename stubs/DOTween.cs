@@ -85,6 +85,8 @@ namespace DG.Tweening
                 if (ReferenceEquals(t.target, target) && !t.paused) { t.paused = true; n++; }
             return n;
         }
+
+        public static int DOKill(this Component target) => DOTween.tweens.RemoveAll(t => ReferenceEquals(t.target, target));
     }
 
     // DOTween Pro's animation component: DOPlay marks it as playing.

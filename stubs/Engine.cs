@@ -184,11 +184,11 @@ namespace UnityEngine
         {
             if (o.gone) return;
             o.gone = true;
-            if (o is Component c) c.gameObject.comps.Remove(c);
+            if (o is Component c) { c.gameObject.comps.Remove(c); if (c.awoken) Send(c, "OnDestroy"); }
             if (!(o is GameObject g)) return;
             foreach (var child in g.transform.children.ToArray()) Kill(child.gameObject);
             g.transform.parent = null;
-            foreach (var k in g.comps) k.gone = true;
+            foreach (var k in g.comps) { k.gone = true; if (k.awoken) Send(k, "OnDestroy"); }
             objects.Remove(g);
         }
 

@@ -26,6 +26,11 @@ public class PieceTests : Stage
             if (i < 6) xy[i].Stop();
         }
         Assert.True(petal.GetComponent<Rigidbody2D>());
+        Object.Destroy(GameObject.Find("Swipes").GetComponent<PetalsDown>());
+        Down(0, 0);
+        Move(2, 0);
+        Engine.Release();
+        Assert.False(xy[1].isPlaying);
     }
 
     [Fact]
@@ -232,7 +237,7 @@ public class PieceTests : Stage
     {
         var board = Make("Board", 0, -8, typeof(Probe)).GetComponent<Probe>();
         var slide = Audio("knife-slide");
-        var down = Make("Knife", 1, 0, typeof(OneSideDrag)).GetComponent<OneSideDrag>();
+        var down = Make("Knife", 1, 1, typeof(OneSideDrag)).GetComponent<OneSideDrag>();
         var column = Make("Knife2", -1, 0, typeof(OneSideDragX)).GetComponent<OneSideDragX>();
         down.CurrentObjectName = "Knife";
         down.startPos = new Vector2(1, 0);
@@ -240,11 +245,14 @@ public class PieceTests : Stage
         column.startPos = new Vector2(-1, 0);
         down.MessageGameObject = column.MessageGameObject = board.gameObject;
         down.SendMethodName = column.SendMethodName = "Done";
-        Down(1, 0);
-        Move(3, 1);
-        Near(1, -0.05f, down.transform.position);
+        Down(1, 1);
+        Move(3, -3);
+        Near(1, 0.95f, down.transform.position);
+        Move(3, 2);
+        Near(1, 0.95f, down.transform.position);
         Assert.True(slide.isPlaying);
-        Engine.Run(1);
+        Move(3, -3);
+        Engine.Run(1.2f);
         Engine.Release();
         Assert.False(down);
         Assert.Equal(1, board.hits);

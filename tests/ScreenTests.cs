@@ -38,12 +38,14 @@ public class ScreenTests : Stage
         Assert.True(Get<SpriteRenderer>("CutLine2").enabled);
         Near(0.87f, 2.7f, GameObject.Find("Knife").transform.localPosition);
         Down(0.87f, 2.7f);
-        Engine.Run(1.2f);
+        Move(0.87f, -3);
+        Engine.Run(1.8f);
         Engine.Release();
         Assert.Null(GameObject.Find("Knife"));
         Engine.Run(1.1f);
         Down(-0.63f, 2.7f);
-        Engine.Run(1.2f);
+        Move(-0.63f, -3);
+        Engine.Run(1.8f);
         Engine.Release();
         Engine.Run(5.1f);
         Assert.Equal(0, X("Bowl"), 2);
@@ -161,6 +163,7 @@ public class ScreenTests : Stage
         for (int i = 1; i <= 5; i++)
         {
             Near(9, 9, GameObject.Find("BackBtn").transform.localPosition);
+            Tap(i - 3, -4);
             Tap(i - 3, -4);
             Assert.False(Get<SpriteRenderer>("Lice (" + i + ")").enabled);
         }
