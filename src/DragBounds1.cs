@@ -1,4 +1,3 @@
-using System.CodeDom;
 using UnityEngine;
 using DG.Tweening;
 using System;
@@ -51,7 +50,7 @@ public class DragBounds1: MonoBehaviour
         
         // dist must be set before any drag, because inDrag and inDragX divide by it. p1 and p2
         // must not coincide.
-        BeldatoCodeblock();
+        MeasureDistance();
 SoundManager.PlaySfx("Click1");
 
     }
@@ -126,10 +125,9 @@ SoundManager.PlaySfx("Click1");
       
     }
   
-    void BeldatoCodeblock()
+    void MeasureDistance()
     {
         dist = Vector3.Distance(p2.transform.position, p1.transform.position);
-        Vector3 diff = p2.transform.position - p1.transform.position;
         
         Debug.Log(dist);
         
