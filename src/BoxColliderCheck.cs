@@ -30,7 +30,7 @@ public class BoxColliderCheck : MonoBehaviour
        {
         GameObject.Find("NailGerms1").transform.DOScale(0, 1).SetEase(Ease.InBounce);
         }
-        Debug.Log("" + collision.name);
+        Debug.Log(collision.name);
 
     }
 }

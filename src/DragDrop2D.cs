@@ -185,7 +185,7 @@ public class DragDrop2D : MonoBehaviour
         initLine = false;
         // Snaps back to a position kept in GameManager, so that value must be set before the first
         // release.
-        transform.localPosition =(Vector3)GameManager.Instance.old_pos;
+        transform.localPosition = GameManager.Instance.old_pos;
 
         if (IsSoundPlay)
         {

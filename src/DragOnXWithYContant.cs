@@ -81,7 +81,7 @@ public class DragOnXWithYContant : MonoBehaviour
                 Debug.Log("its time to stop");
 
             }
-            gameObject.gameObject.transform.position = new Vector3(v3.x, startPos.y, 0);
+            gameObject.transform.position = new Vector3(v3.x, startPos.y, 0);
 
             LastPosition = gameObject.transform.position.x;
 
@@ -92,7 +92,7 @@ public class DragOnXWithYContant : MonoBehaviour
                     GameObject.Find("ColorSwipe").GetComponent<AudioSource>().Play();
             }
 
-            if (gameObject.gameObject.transform.position.x < 2.5f)
+            if (gameObject.transform.position.x < 2.5f)
             {
 
             }

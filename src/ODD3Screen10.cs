@@ -37,10 +37,10 @@ public class ODD3Screen10 : MonoBehaviour
     /// </summary>
     IEnumerator WaitAndRemove()
     {
-        yield return new WaitForSeconds((0));
+        yield return new WaitForSeconds(0);
         GameObject.Find("Water").transform.DOLocalMove( Vector2.zero, 2).SetEase(Ease.OutBack);
         GameObject.Find("WaveRemove").GetComponent<AudioSource>().Play();
-        yield return new WaitForSeconds((1f));
+        yield return new WaitForSeconds(1f);
         for (int i = 0; i < GameObject.Find("LineParent").transform.childCount; i++)
         {
             Destroy(GameObject.Find("LineParent").transform.GetChild(i).gameObject);

@@ -42,7 +42,7 @@ public class ODD3Screen6 : MonoBehaviour
         GameObject.Find("Lice (" + num + ")").GetComponent<SpriteRenderer>().enabled = false;
         GameObject.Find("Lice (" + num + ")").GetComponent<cs2dButton>().enabled = false;
         GameObject.Find("Lice (" + num + ")").transform.DOPause();
-        GameObject.Find("Lice (" + num + ")").transform.GetChild(0).gameObject.transform.DOScale (1.5f, 0.5f);
+        GameObject.Find("Lice (" + num + ")").transform.GetChild(0).DOScale (1.5f, 0.5f);
         GameObject.Find("LiceHit").GetComponent<AudioSource> ().Play ();
         Count++;
         if (Count == 5)

@@ -87,7 +87,7 @@ public class OneSideDrag : MonoBehaviour
         }
         else
         {
-            UnityEngine.Debug.Log("Ohter calling");
+            Debug.Log("Ohter calling");
             // Other objects follow the pointer only when not Dragging, which OnMouseDown always
             // sets, so they don't move.
             if (!Dragging)

@@ -86,7 +86,7 @@ public class OneSideDragX : MonoBehaviour
         }
         else
         {
-            UnityEngine.Debug.Log("Ohter calling");
+            Debug.Log("Ohter calling");
             // Non-target objects move only when no press is active.
             if (!Dragging)
             {
