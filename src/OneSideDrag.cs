@@ -49,7 +49,7 @@ public class OneSideDrag : MonoBehaviour
     void OnMouseDrag()
     {
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-        Vector3 curvePosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         if (gameObject.transform.name == CurrentObjectName)
         {
             if(GameObject.Find("knife-slide"))
@@ -62,7 +62,7 @@ public class OneSideDrag : MonoBehaviour
             
             // An upward drag is ignored. While the pointer is below the object, it moves 0.05 down
             // from its last y, so each drag frame moves it down by a fixed step.
-            if (curvePosition.y < LastPosition)
+            if (curPosition.y < LastPosition)
             {
                 Debug.Log("Incrementing");
                 curpos = LastPosition - 0.05f;
@@ -92,7 +92,7 @@ public class OneSideDrag : MonoBehaviour
             // sets, so they don't move.
             if (!Dragging)
             {
-                transform.position = curvePosition;
+                transform.position = curPosition;
             }
         }
 

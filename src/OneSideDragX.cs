@@ -47,7 +47,7 @@ public class OneSideDragX : MonoBehaviour
     void OnMouseDrag()
     {
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-        Vector3 curvePosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         if (gameObject.transform.name == CurrentObjectName)
         {
             if(GameObject.Find("knife-slide"))
@@ -58,14 +58,14 @@ public class OneSideDragX : MonoBehaviour
                 }
             }
             // Any position written here is overwritten by the next line in the same frame.
-            if (curvePosition.y > LastPosition)
+            if (curPosition.y > LastPosition)
             {
                 Debug.Log("Incrementing");
                 curpos = LastPosition - 0.05f;
                 gameObject.transform.position = new Vector3(curpos, startPos.y, 0);
             }
             // The object follows the pointer's y freely along startPos.x, in both directions.
-            gameObject.transform.position = new Vector3(startPos.x, curvePosition.y, 0);
+            gameObject.transform.position = new Vector3(startPos.x, curPosition.y, 0);
             LastPosition = gameObject.transform.position.y;
 
             if (gameObject.transform.position.y > -2.5f)
@@ -90,7 +90,7 @@ public class OneSideDragX : MonoBehaviour
             // Non-target objects move only when no press is active.
             if (!Dragging)
             {
-                transform.position = curvePosition;
+                transform.position = curPosition;
             }
         }
 
