@@ -74,7 +74,7 @@ public class Drag2d : MonoBehaviour
 
         if (gameObject.name == "Magnet")
         {
-            GameObject.Find("Bar").GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            GameObject.Find("Bar").GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         }
     }
 }

@@ -29,7 +29,7 @@ public class EatScript1 : MonoBehaviour {
             // Each press starts a fresh 5 s tween from the current height to -4.72. Release kills
             // it, so the level drains only while held.
             GameObject.Find("Drinkables").transform.DOMoveY(-4.72f, 5f);
-            GameObject.Find("Tail").transform.DORotate(new Vector3(0,0,0), 2, RotateMode.Fast);
+            GameObject.Find("Tail").transform.DORotate(Vector3.zero, 2, RotateMode.Fast);
 
 
             // Checked first so a repeated press does not restart the sound from the beginning.

@@ -74,7 +74,7 @@ public class MixerDrag : MonoBehaviour
             float actualtime = clipLength * normalizetime;
             // oneTimeonly stops the finish actions from running again while the component is being
             // destroyed later in the same frame.
-            if (!oneTimeonly && actualtime >= myAnimatorClip[0].clip.length)
+            if (!oneTimeonly && actualtime >= clipLength)
             {
                 oneTimeonly = true;
                 Debug.Log("all Done ");

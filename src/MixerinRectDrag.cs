@@ -46,7 +46,7 @@ public class MixerinRectDrag : MonoBehaviour
             float actualtime = clipLength * normalizetime;
             // This uses a strict greater-than with no one-shot flag, so the body may run on
             // several frames until the destroy takes effect.
-            if (actualtime > myAnimatorClip[0].clip.length)
+            if (actualtime > clipLength)
             {
                 // Destroying this component ends further drag callbacks, which is how the spoon is
                 // locked after mixing.

@@ -27,7 +27,7 @@ public class SpraySprinkles : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
+                    RaycastHit2D hit = Physics2D.Raycast(mousePos, Vector3.forward);
                     if (hit.collider != null)
                     {
                         clickable = false;
