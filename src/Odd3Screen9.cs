@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Component for the ODD3Screen9 toy screen.
+/// Component for the toy screen, scene OOD3Screen9.
 /// </summary>
 public class Odd3Screen9 : MonoBehaviour
 {
