@@ -8,7 +8,7 @@ public class NavigationTests : Stage
     static string Active => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void N1_PlayLoadsTheSelection()
+    public void PlayLoadsTheSelection()
     {
         Engine.AddScene("OOD3Screen1", () => Button("Play", 0, -2, Make("Title", 0, 0, typeof(ODD3Screen1)), "PlayBtn"));
         Engine.AddScene("OOD3Screen2", () => { });
@@ -18,7 +18,7 @@ public class NavigationTests : Stage
     }
 
     [Fact]
-    public void N2_PagesStopAtBothEnds()
+    public void PagesStopAtBothEnds()
     {
         var s = Make("Selection", 0, 0, typeof(ODD3Screen2)).GetComponent<ODD3Screen2>();
         s.Scroll = Make("Scroll");
@@ -34,7 +34,7 @@ public class NavigationTests : Stage
     }
 
     [Fact]
-    public void N3_ChoiceFadesAsksTheRotaAndLoads()
+    public void ChoiceFadesAsksTheRotaAndLoads()
     {
         string[] games = { "OOD3Screen3", "OOD3Screen10", "OOD3Screen11", "OOD3Screen7", "OOD3Screen4", "OOD3Screen6", "OOD3Screen12", "OOD3Screen8", "OOD3Screen9" };
         string[] rota = { "Unity", "Chartboost", "Admob" };
@@ -58,7 +58,7 @@ public class NavigationTests : Stage
     }
 
     [Fact]
-    public void N4_BackAndReplayButtons()
+    public void BackAndReplayButtons()
     {
         Engine.AddScene("OOD3Screen1", () => { });
         Engine.AddScene("OOD3Screen2", () => { });
@@ -83,7 +83,7 @@ public class NavigationTests : Stage
     }
 
     [Fact]
-    public void N5_BackKeyStepsBackOncePerPress()
+    public void BackKeyStepsBackOncePerPress()
     {
         Engine.AddScene("OOD3Screen1", () => Make("Title", 0, 0, typeof(DontDest)));
         Engine.AddScene("OOD3Screen2", () => { });

@@ -5,7 +5,7 @@ using Xunit;
 public class PieceTests : Stage
 {
     [Fact]
-    public void P1_SwipeFromAPetalDropsIt()
+    public void SwipeFromAPetalDropsIt()
     {
         Make("Swipes", 0, 0, typeof(SwipeDetector), typeof(PetalsDown));
         var xy = new AudioSource[6];
@@ -34,7 +34,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P2_DrinkFlowsOnlyWhileHeld()
+    public void DrinkFlowsOnlyWhileHeld()
     {
         Make("Cup", 0, 0, typeof(EatScript1));
         var drink = Make("Drinkables").transform;
@@ -53,7 +53,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P3_ToppingOnlyAfterAChoiceAndInside()
+    public void ToppingOnlyAfterAChoiceAndInside()
     {
         var eat = Make("Pizza", 0, 0, typeof(EatScript)).GetComponent<EatScript>();
         eat.GetComponent<BoxCollider>().size = new Vector3(10, 10, 1);
@@ -80,7 +80,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P4_SprinklesOnceAToppingIsChosen()
+    public void SprinklesOnceAToppingIsChosen()
     {
         var sound = Sounds("chime");
         var eat = Make("Cake", 0, -20, typeof(EatScript));
@@ -114,7 +114,7 @@ public class PieceTests : Stage
     static float Time(Animator a) => a.GetCurrentAnimatorStateInfo(0).normalizedTime;
 
     [Fact]
-    public void P5_MixerMixesInsideUntilTheClipEnds()
+    public void MixerMixesInsideUntilTheClipEnds()
     {
         var sound = Sounds("YeahKids");
         var m = Make("Mixer", 0, 0, typeof(MixerDrag)).GetComponent<MixerDrag>();
@@ -153,7 +153,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P6_SpoonMixesInItsBoxThenLeaves()
+    public void SpoonMixesInItsBoxThenLeaves()
     {
         var s = Make("Spoon", 0, 0.5f, typeof(MixerinRectDrag)).GetComponent<MixerinRectDrag>();
         s.anim = Anim("Dough");
@@ -177,7 +177,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P7_TrailToolDrawsOnlyInsideItsArea()
+    public void TrailToolDrawsOnlyInsideItsArea()
     {
         var d = Trail("Scraper");
         d.IsSoundPlay = true;
@@ -205,7 +205,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P8_PenStrokesKeepTheirPoints()
+    public void PenStrokesKeepTheirPoints()
     {
         var pen = Make("Pen", -5, 5, typeof(TouchMousePosition), typeof(BoxCollider2D)).GetComponent<TouchMousePosition>();
         pen.lineDrawArea = Area();
@@ -233,7 +233,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P9_KnivesMoveOnTheirLineAndCut()
+    public void KnivesMoveOnTheirLineAndCut()
     {
         var board = Make("Board", 0, -8, typeof(Probe)).GetComponent<Probe>();
         var slide = Audio("knife-slide");
@@ -266,7 +266,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P10_HandleStretchesAlongItsBound()
+    public void HandleStretchesAlongItsBound()
     {
         var sound = Sounds("Click1");
         var h = Make("Handle", 0, 0, typeof(DragBounds1)).GetComponent<DragBounds1>();
@@ -296,7 +296,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P11_TiltMovesWithinItsLimits()
+    public void TiltMovesWithinItsLimits()
     {
         var a = Make("Basket", 0, 0, typeof(AccelerationScript)).GetComponent<AccelerationScript>();
         void Set(string field, object value) => typeof(AccelerationScript).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(a, value);
@@ -313,7 +313,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P12_NailTriggerRemovesWhatEnters()
+    public void NailTriggerRemovesWhatEnters()
     {
         Make("Nail", 0, 0, typeof(BoxColliderCheck)).AddComponent<BoxCollider>().isTrigger = true;
         var germs = Make("NailGerms1").transform;
@@ -328,7 +328,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P13_FirstChildFadesInAfterItsDelay()
+    public void FirstChildFadesInAfterItsDelay()
     {
         var star = Make("Star", 0, 0, typeof(SpriteRenderer));
         star.transform.SetParent(Make("Stars", 0, 0, typeof(ChildFade)).transform);
@@ -341,7 +341,7 @@ public class PieceTests : Stage
     }
 
     [Fact]
-    public void P14_CelebrationRunsItsTimeline()
+    public void CelebrationRunsItsTimeline()
     {
         var lp = Ending();
         lp.isPlayingMusic = true;

@@ -13,7 +13,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S1_HoneycombScrapeCutAndPress()
+    public void HoneycombScrapeCutAndPress()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen3));
         foreach (var n in "CombDust CutLine1 CutLine2 Comb1 Comb2 HintArrow1 HintArrow2 HintArrow3 CombS1C CombS2C CombS3C".Split())
@@ -61,7 +61,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S2_BreadMachineThenRazor()
+    public void BreadMachineThenRazor()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen4)).GetComponent<ODD3Screen4>();
         var big = Make("BreadBig", 0, 0, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
@@ -91,7 +91,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S3_BreadSecondVersion()
+    public void BreadSecondVersion()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Scene4_1)).GetComponent<ODD3Scene4_1>();
         Make("BreadBig", 0, 0, typeof(SpriteRenderer));
@@ -114,7 +114,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S4_HandZoomsOnFingers()
+    public void HandZoomsOnFingers()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen5)).GetComponent<ODD3Screen5>();
         var hand = (s.Hand = Make("Hand")).transform;
@@ -135,7 +135,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S5_LiceOnlyAfterTheHaircut()
+    public void LiceOnlyAfterTheHaircut()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen6));
         Make("Hair", 0, 0, typeof(SpriteRenderer));
@@ -173,7 +173,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S6_PaintingSevenStrips()
+    public void PaintingSevenStrips()
     {
         var s = Make("Screen", 0, 0, typeof(ODD2Screen8));
         Audio("ColorSwipe");
@@ -208,7 +208,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S7_ToyDropsAfterAGlass()
+    public void ToyDropsAfterAGlass()
     {
         var s = Make("Screen", 0, 0, typeof(Odd3Screen9)).GetComponent<Odd3Screen9>();
         s.toyImage = new[] { new Sprite(), new Sprite() };
@@ -231,7 +231,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S8_WaterWashesTheLinesAway()
+    public void WaterWashesTheLinesAway()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen10));
         Ending();
@@ -265,7 +265,7 @@ public class ScreenTests : Stage
     }
 
     [Fact]
-    public void S9_MagnetBallsPetalsAndCleaner()
+    public void MagnetBallsPetalsAndCleaner()
     {
         var s = Make("Screen", 0, 0, typeof(ODD3Screen12)).GetComponent<ODD3Screen12>();
         s.MagnetImage = new[] { new Sprite(), new Sprite() };
